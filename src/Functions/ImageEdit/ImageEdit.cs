@@ -9,6 +9,10 @@ namespace PriviZo.Functions.ImageEdit
         ImgSizeChange//显示图片大小改变。图片缩放后的大小
     }
     /// <summary>
+    /// 图片编辑面板向调用者返回信息的委托
+    /// </summary>
+    public delegate void BackInfoEventHandler(object sender, BackInfo backInfo);
+    /// <summary>
     /// 当前图片编辑区域状态
     /// </summary>
     public enum EditState
