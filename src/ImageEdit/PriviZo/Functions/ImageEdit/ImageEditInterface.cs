@@ -1,7 +1,6 @@
 #region Using directives
 using System.Windows.Forms;
 using System.Drawing;
-using PriviZo.Functions.ImageEdit;
 #endregion
 
 namespace PriviZo.Functions.ImageEdit
